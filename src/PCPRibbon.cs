@@ -2,7 +2,6 @@ namespace PresentationControlPanel
 {
     using System;
     using System.Collections;
-    using Excel = Microsoft.Office.Interop.Excel;
     using Office = Microsoft.Office.Core;
     using PowerPoint = Microsoft.Office.Interop.PowerPoint;
     using Win32 = Microsoft.Win32;
@@ -190,6 +189,14 @@ namespace PresentationControlPanel
             hookEvents();
 
             invalidateAllControls();
+        }
+
+        private void hookEvents()
+        {
+            fPP.WindowActivate += new PowerPoint.EApplication_WindowActivateEventHandler(WindowActivate);
+            fPP.SlideSelectionChanged += new PowerPoint.EApplication_SlideSelectionChangedEventHandler(SlideSelectionChanged);
+            fPP.PresentationClose += new PowerPoint.EApplication_PresentationCloseEventHandler(PresentationClose);
+            fPP.PresentationSave += new PowerPoint.EApplication_PresentationSaveEventHandler(PresentationSave);
         }
         #endregion Setup Stuff
 

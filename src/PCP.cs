@@ -1,0 +1,10 @@
+namespace PresentationControlPanel
+{
+    public partial class PCP
+    {
+        protected override Microsoft.Office.Core.IRibbonExtensibility CreateRibbonExtensibilityObject()
+        {
+            return new PCPRibbon();
+        }
+    }
+}
