@@ -30,13 +30,14 @@ namespace Microsoft.Office.Interop.PowerPoint
         public event EApplication_PresentationCloseEventHandler PresentationClose;
         public event EApplication_PresentationSaveEventHandler PresentationSave;
 
-        public Application(string version)
+        public Application()
         {
-            Version = version;
+            Version = "15.0";
             Presentations = new Presentations(this);
         }
 
-        public string Version { get; private set; }
+        /// <summary>15.0 is PowerPoint 2013; the host sets another from its command line.</summary>
+        public string Version { get; set; }
         public Presentations Presentations { get; private set; }
         public Presentation ActivePresentation { get; private set; }
 

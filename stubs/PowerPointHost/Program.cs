@@ -26,7 +26,7 @@ namespace PowerPointHost
                     lFiles.Add(args[i]);
             }
 
-            PowerPoint.Application lApplication = new PowerPoint.Application(lVersion);
+            PowerPoint.Application lApplication = new PowerPoint.Application { Version = lVersion };
             foreach (string lFile in lFiles)
                 lApplication.Presentations.Open(lFile);
             if (lApplication.Presentations.Count > 0)

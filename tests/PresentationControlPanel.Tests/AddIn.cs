@@ -1,0 +1,145 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Runtime.ExceptionServices;
+using System.Threading;
+using System.Windows.Forms;
+using System.Xml.Linq;
+using Microsoft.Office.Core;
+using PresentationControlPanel;
+using Xunit;
+using PowerPoint = Microsoft.Office.Interop.PowerPoint;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+namespace PresentationControlPanel.Tests
+{
+    /// <summary>
+    /// The add-in, started once per process as the host starts it, on one thread that runs a
+    /// WinForms message loop; each test runs its steps there and closes the decks it opened.
+    /// </summary>
+    internal static class AddIn
+    {
+        public static PowerPoint.Application Application;
+        public static PCPRibbon Ribbon;
+        /// <summary>The deck that was active when the add-in started, as the host starts it.</summary>
+        public static PowerPoint.Presentation StartDeck;
+        public static readonly RibbonRecorder RibbonUI = new RibbonRecorder();
+        public static readonly string Folder = Path.Combine(Path.GetTempPath(), "pcp-tests-" + Guid.NewGuid().ToString("N"));
+        private static Control fThread;
+
+        /// <summary>
+        /// Starts the add-in once, as the host does; not in a static constructor, since the thread
+        /// it starts sets this class's fields.
+        /// </summary>
+        private static void start()
+        {
+            Directory.CreateDirectory(Folder);
+            ManualResetEvent lStarted = new ManualResetEvent(false);
+            Thread lThread = new Thread(() =>
+            {
+                fThread = new Control();
+                fThread.CreateControl();
+                Application = new PowerPoint.Application();
+                StartDeck = open(3);
+                Ribbon = (PCPRibbon)PowerPointHost.Program.loadAddIn(Application);
+                Ribbon.GetCustomUI("Microsoft.PowerPoint.Presentation");
+                Ribbon.OnLoad(RibbonUI);
+                Dialogs.start();
+                pump(1000);
+                lStarted.Set();
+                System.Windows.Forms.Application.Run();
+            });
+            lThread.SetApartmentState(ApartmentState.STA);
+            lThread.IsBackground = true;
+            lThread.Start();
+            lStarted.WaitOne();
+        }
+
+        public static void run(Action aSteps)
+        {
+            lock (Folder)
+                if (fThread == null)
+                    start();
+            Exception lError = null;
+            fThread.Invoke((MethodInvoker)(() =>
+            {
+                try
+                {
+                    aSteps();
+                    Dialogs.finish();
+                }
+                catch (Exception e)
+                {
+                    lError = e;
+                }
+                finally
+                {
+                    Dialogs.reset();
+                    while (Application.Presentations.Count > 0)
+                        Application.Presentations[1].Close();
+                    RibbonUI.Invalidated.Clear();
+                }
+            }));
+            if (lError != null)
+                ExceptionDispatchInfo.Capture(lError).Throw();
+        }
+
+        /// <summary>
+        /// Writes a deck of numbered slides ("Slide n", notes "Notes n") with the given
+        /// presentation tags, and opens it in PowerPoint, which makes it the active one.
+        /// </summary>
+        public static PowerPoint.Presentation open(int aSlides, params string[] aTags)
+        {
+            string lFile = Path.Combine(Folder, Guid.NewGuid().ToString("N") + ".xml");
+            new XElement("presentation",
+                aTags.Select(t => new XElement("tag", new XAttribute("name", t.Split('=')[0]), new XAttribute("value", t.Substring(t.IndexOf('=') + 1)))),
+                Enumerable.Range(1, aSlides).Select(i => new XElement("slide", new XAttribute("title", "Slide " + i), new XElement("notes", "Notes " + i)))).Save(lFile);
+            return Application.Presentations.Open(lFile);
+        }
+
+        /// <summary>Selects slides of the active deck, as a person does in its window.</summary>
+        public static void select(params int[] aSlides)
+        {
+            Application.ActivePresentation.Slides.Range(aSlides).Select();
+        }
+
+        public static PowerPoint.Slide slide(int aIndex)
+        {
+            return Application.ActivePresentation.Slides[aIndex];
+        }
+
+        public static string tag(int aSlide, string aTag)
+        {
+            return slide(aSlide).Tags[aTag];
+        }
+
+        /// <summary>Lets the message loop run, so that the add-in's timer ticks.</summary>
+        public static void pump(int aMilliseconds)
+        {
+            DateTime lUntil = DateTime.Now.AddMilliseconds(aMilliseconds);
+            while (DateTime.Now < lUntil)
+            {
+                System.Windows.Forms.Application.DoEvents();
+                Thread.Sleep(10);
+            }
+        }
+    }
+
+    /// <summary>Office's side of the ribbon: remembers which controls the add-in invalidated.</summary>
+    internal class RibbonRecorder : IRibbonUI
+    {
+        public readonly HashSet<string> Invalidated = new HashSet<string>();
+
+        public void Invalidate()
+        {
+            Invalidated.Add("*");
+        }
+
+        public void InvalidateControl(string ControlID)
+        {
+            Invalidated.Add(ControlID);
+        }
+    }
+}
