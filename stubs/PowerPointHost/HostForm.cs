@@ -98,6 +98,7 @@ namespace PowerPointHost
                 lButton.Click += (s, e) => action(lControl);
                 lControl.Widget = lButton;
             }
+            lControl.Widget.Name = lControl.Id;
             fControls.Add(lControl);
             return lControl.Widget;
         }

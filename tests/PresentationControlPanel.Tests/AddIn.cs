@@ -1,12 +1,10 @@
 using System;
-using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Runtime.ExceptionServices;
 using System.Threading;
 using System.Windows.Forms;
 using System.Xml.Linq;
-using Microsoft.Office.Core;
 using PresentationControlPanel;
 using Xunit;
 using PowerPoint = Microsoft.Office.Interop.PowerPoint;
@@ -25,7 +23,8 @@ namespace PresentationControlPanel.Tests
         public static PCPRibbon Ribbon;
         /// <summary>The deck that was active when the add-in started, as the host starts it.</summary>
         public static PowerPoint.Presentation StartDeck;
-        public static readonly RibbonRecorder RibbonUI = new RibbonRecorder();
+        /// <summary>The host's window, not shown: it calls the ribbon's callbacks as Office does.</summary>
+        public static PowerPointHost.HostForm Host;
         public static readonly string Folder = Path.Combine(Path.GetTempPath(), "pcp-tests-" + Guid.NewGuid().ToString("N"));
         private static Control fThread;
 
@@ -44,8 +43,7 @@ namespace PresentationControlPanel.Tests
                 Application = new PowerPoint.Application();
                 StartDeck = open(3);
                 Ribbon = (PCPRibbon)PowerPointHost.Program.loadAddIn(Application);
-                Ribbon.GetCustomUI("Microsoft.PowerPoint.Presentation");
-                Ribbon.OnLoad(RibbonUI);
+                Host = new PowerPointHost.HostForm(Application, Ribbon);
                 Dialogs.start();
                 pump(1000);
                 lStarted.Set();
@@ -79,7 +77,6 @@ namespace PresentationControlPanel.Tests
                     Dialogs.reset();
                     while (Application.Presentations.Count > 0)
                         Application.Presentations[1].Close();
-                    RibbonUI.Invalidated.Clear();
                 }
             }));
             if (lError != null)
@@ -105,6 +102,12 @@ namespace PresentationControlPanel.Tests
             Application.ActivePresentation.Slides.Range(aSlides).Select();
         }
 
+        /// <summary>The host's control for a ribbon control, as the add-in last set it.</summary>
+        public static Control control(string aId)
+        {
+            return Host.Controls.Find(aId, true).Single();
+        }
+
         public static PowerPoint.Slide slide(int aIndex)
         {
             return Application.ActivePresentation.Slides[aIndex];
@@ -124,22 +127,6 @@ namespace PresentationControlPanel.Tests
                 System.Windows.Forms.Application.DoEvents();
                 Thread.Sleep(10);
             }
-        }
-    }
-
-    /// <summary>Office's side of the ribbon: remembers which controls the add-in invalidated.</summary>
-    internal class RibbonRecorder : IRibbonUI
-    {
-        public readonly HashSet<string> Invalidated = new HashSet<string>();
-
-        public void Invalidate()
-        {
-            Invalidated.Add("*");
-        }
-
-        public void InvalidateControl(string ControlID)
-        {
-            Invalidated.Add(ControlID);
         }
     }
 }
