@@ -497,6 +497,8 @@ namespace PresentationControlPanel
 
             fTargets.Clear();
             fGroups.Clear();
+            fRequiredTargets.Clear();
+            fRequiredGroups.Clear();
 
             if(fCurrentPresentation != null)
             {
@@ -721,9 +723,9 @@ namespace PresentationControlPanel
         #region Slide Suppression Routines and Helpers
         /// <summary>
         /// An empty tag means the slide is not restricted, so it passes. Otherwise it passes when
-        /// the tag contains any required name as a plain substring. A required name of "Sale"
-        /// therefore matches a tag holding "Sales|". An empty required list makes every tagged
-        /// slide fail.
+        /// the tag holds any required name whole, between its "|" separators. A required name of
+        /// "Sale" therefore does not match a tag holding "Sales|". An empty required list makes
+        /// every tagged slide fail.
         /// </summary>
         private bool isForRequired(PowerPoint.Slide aSlide, ArrayList required, string aTag)
         {
@@ -735,7 +737,7 @@ namespace PresentationControlPanel
 
             foreach(string lReq in required)
             {
-                lResult = lRecordedEntry.Contains(lReq);
+                lResult = ("|" + lRecordedEntry).Contains("|" + lReq + "|");
 
                 if(lResult)
                     break;
@@ -862,14 +864,15 @@ namespace PresentationControlPanel
                                     }
                     }
 
-                    // Builds the export name from the source's folder and base name. For example,
-                    // a source of C:\Decks\Talk.pptx with target Sales gives
+                    // Builds the export name from the source's folder and base name and the target
+                    // chosen in the targeting dialog, which the filter above used. For example, a
+                    // source of C:\Decks\Talk.pptx with target Sales gives
                     // C:\Decks\Talk_ExportedForSales, and SaveAs supplies the extension.
                     string lExportedPath = System.IO.Path.GetDirectoryName(fCurrentPresentation.FullName) + System.IO.Path.DirectorySeparatorChar + System.IO.Path.GetFileNameWithoutExtension(fCurrentPresentation.FullName);
-                    if(getSelectedTarget() == PCPConstants.TAGVALUE_NOTARGET)
+                    if(fRequiredTargets[0].ToString() == PCPConstants.TAGVALUE_NOTARGET)
                         lExportedPath += "_Exported";
                     else
-                        lExportedPath += "_ExportedFor" + getSelectedTarget();
+                        lExportedPath += "_ExportedFor" + fRequiredTargets[0].ToString();
 
                     // Drops the presentation-level list tags so the exported file carries no
                     // target or group definitions. The slide-level target and group tags were
@@ -1609,10 +1612,8 @@ namespace PresentationControlPanel
             {
                 PCPUtilities.savePresentationList(fCurrentPresentation, PCPConstants.PRESENTATION_TAG_GROUPLIST, fGroups, lOldGroups);
 
-                // For groups, this passes the slide group tag name where the removal method
-                // expects the flag to remove. The slide tags themselves are not walked here,
-                // unlike for targets.
-                removeOldItemsFromPresentation(lOldGroups, PCPConstants.SLIDE_TAG_GROUPS);
+                // As for targets, the removed groups are cleared from every slide.
+                removeOldItemsFromSlides(lOldGroups, PCPConstants.SLIDE_TAG_GROUPS, true);
                 removeOldItemsFromPresentation(lOldGroups, PCPConstants.PRESENTATION_TAG_LASTGROUPS);
                 removeOldItemsFromList(lOldGroups, fRequiredGroups);
                 PCPUtilities.savePresentationList(fCurrentPresentation, PCPConstants.PRESENTATION_TAG_LASTGROUPS, fRequiredGroups, null);

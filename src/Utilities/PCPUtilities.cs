@@ -25,9 +25,9 @@ namespace PresentationControlPanel.Utilities
                 String tagContents = (String)aSlide.Tags[aTag];
 
                 // Each flag is stored followed by a "|", so a tag holding "A|B|" is matched by
-                // searching for "B|". A flag that ends another flag also matches: "B" is found in
+                // searching "|A|B|" for "|B|". Only the whole flag matches: "B" is not found in
                 // "AB|".
-                return (tagContents != "" && tagContents.IndexOf(aFlag + "|") >= 0);
+                return (tagContents != "" && ("|" + tagContents).IndexOf("|" + aFlag + "|") >= 0);
             }
             return false;
         }
@@ -66,9 +66,9 @@ namespace PresentationControlPanel.Utilities
                 if (isFlagInTag(aSlide, aTag, aFlag))
                 {
                     String newFlags = (String)aSlide.Tags[aTag];
-                    // Every occurrence of flag plus "|" is removed, including a matching tail of a
-                    // longer flag: removing "B" from "AB|C|" leaves "AC|".
-                    newFlags = newFlags.Replace(aFlag + "|", "");
+                    // Only the whole flag and its "|" are removed: removing "B" from "AB|B|C|"
+                    // leaves "AB|C|".
+                    newFlags = ("|" + newFlags).Replace("|" + aFlag + "|", "|").Substring(1);
                     // A tag left empty is deleted rather than stored as "".
                     if (newFlags != "")
                         aSlide.Tags.Add(aTag, newFlags);
