@@ -133,6 +133,12 @@ namespace PresentationControlPanel
 
             fCurrentSlideRange = SlideRange;
 
+            // The drop-downs are enabled by the selection, so they are refreshed with it. That sets
+            // them back to "(none)", which the range scan below then uses.
+            fSelectedTargetIndex = 0;
+            fSelectedGroupIndex = 0;
+            invalidateLists();
+
             fRangeVisFlags = "";
             fRangeMixedVisFlags = "";
 

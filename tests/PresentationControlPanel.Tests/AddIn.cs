@@ -108,6 +108,16 @@ namespace PresentationControlPanel.Tests
             return Host.Controls.Find(aId, true).Single();
         }
 
+        public static string[] targetLabels()
+        {
+            return Enumerable.Range(0, Ribbon.getItemCountTarget(null)).Select(i => Ribbon.getItemLabelTarget(null, i)).ToArray();
+        }
+
+        public static string[] groupLabels()
+        {
+            return Enumerable.Range(0, Ribbon.getItemCountGroup(null)).Select(i => Ribbon.getItemLabelGroup(null, i)).ToArray();
+        }
+
         public static PowerPoint.Slide slide(int aIndex)
         {
             return Application.ActivePresentation.Slides[aIndex];

@@ -23,11 +23,6 @@ namespace PresentationControlPanel.Tests
             Dialogs.press(aEditor, "cmdRemove");
         }
 
-        private static string[] targetLabels()
-        {
-            return Enumerable.Range(0, AddIn.Ribbon.getItemCountTarget(null)).Select(i => AddIn.Ribbon.getItemLabelTarget(null, i)).ToArray();
-        }
-
         [Fact]
         public void addedTargetsAreStoredAndOffered()
         {
@@ -42,7 +37,7 @@ namespace PresentationControlPanel.Tests
                 }));
                 AddIn.Ribbon.cmdTargetListClick(null);
                 Assert.Equal("Sales|Marketing", AddIn.Application.ActivePresentation.Tags[PCPConstants.PRESENTATION_TAG_TARGETLIST]);
-                Assert.Equal(new[] { "(none)", "Sales", "Marketing" }, targetLabels());
+                Assert.Equal(new[] { "(none)", "Sales", "Marketing" }, AddIn.targetLabels());
             });
         }
 
@@ -81,7 +76,7 @@ namespace PresentationControlPanel.Tests
                 }));
                 AddIn.Ribbon.cmdTargetListClick(null);
                 Assert.Equal("Sales", AddIn.Application.ActivePresentation.Tags[PCPConstants.PRESENTATION_TAG_TARGETLIST]);
-                Assert.Equal(new[] { "(none)", "Sales" }, targetLabels());
+                Assert.Equal(new[] { "(none)", "Sales" }, AddIn.targetLabels());
             });
         }
 
