@@ -19,7 +19,7 @@ namespace PresentationControlPanel.Tests
             return AddIn.Application.ActivePresentation.Slides.Cast<PowerPoint.Slide>().Select(s => s.SlideShowTransition.Hidden == MsoTriState.msoTrue).ToArray();
         }
 
-        private static Dialogs.Answer target(string aTarget)
+        internal static Dialogs.Answer target(string aTarget)
         {
             return Dialogs.form<frmTargetting>(f =>
             {

@@ -80,11 +80,7 @@ namespace PresentationControlPanel.Tests
             {
                 string lDeck = Path.GetFileNameWithoutExtension(AddIn.open(2, "PCPTARGETLIST=Sales|Marketing").FullName);
                 AddIn.Ribbon.cboTargetChange(null, "1", 1);
-                Dialogs.answer(Dialogs.form<frmTargetting>(f =>
-                {
-                    ((ComboBox)Dialogs.find(f, "cboTargets")).SelectedIndex = 2;
-                    Dialogs.press(f, "cmdOK");
-                }), Dialogs.message("Yes"), Dialogs.message("OK"), Dialogs.message("OK"));
+                Dialogs.answer(PrepareExportTests.target("Marketing"), Dialogs.message("Yes"), Dialogs.message("OK"), Dialogs.message("OK"));
                 AddIn.Ribbon.cmdExportClick(null);
                 Assert.True(File.Exists(Path.Combine(AddIn.Folder, lDeck + "_ExportedForMarketing.ppsm")));
             });
