@@ -31,21 +31,21 @@ namespace PresentationControlPanel
             this.lstItems.Location = new System.Drawing.Point(15, 12);
             this.lstItems.Name = "lstItems";
             this.lstItems.Size = new System.Drawing.Size(195, 212);
-            this.lstItems.TabIndex = 0;
+            this.lstItems.TabIndex = 2;
             // 
             // txtItem
             // 
             this.txtItem.Location = new System.Drawing.Point(15, 235);
             this.txtItem.Name = "txtItem";
             this.txtItem.Size = new System.Drawing.Size(195, 21);
-            this.txtItem.TabIndex = 1;
+            this.txtItem.TabIndex = 0;
             // 
             // cmdAdd
             // 
             this.cmdAdd.Location = new System.Drawing.Point(216, 233);
             this.cmdAdd.Name = "cmdAdd";
             this.cmdAdd.Size = new System.Drawing.Size(75, 23);
-            this.cmdAdd.TabIndex = 2;
+            this.cmdAdd.TabIndex = 1;
             this.cmdAdd.Text = "Add";
             this.cmdAdd.UseVisualStyleBackColor = true;
             this.cmdAdd.Click += new System.EventHandler(this.cmdAdd_Click);
