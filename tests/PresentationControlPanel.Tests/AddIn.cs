@@ -6,6 +6,7 @@ using System.Threading;
 using System.Windows.Forms;
 using System.Xml.Linq;
 using PresentationControlPanel;
+using PresentationControlPanel.Constants;
 using Xunit;
 using PowerPoint = Microsoft.Office.Interop.PowerPoint;
 
@@ -45,7 +46,7 @@ namespace PresentationControlPanel.Tests
                 Ribbon = (PCPRibbon)PowerPointHost.Program.loadAddIn(Application);
                 Host = new PowerPointHost.HostForm(Application, Ribbon);
                 Dialogs.start();
-                pump(1000);
+                waitFor(() => StartDeck.Tags[PCPConstants.PRESENTATION_TAG_PCPDATAVERSION] != "");
                 lStarted.Set();
                 System.Windows.Forms.Application.Run();
             });
@@ -128,11 +129,11 @@ namespace PresentationControlPanel.Tests
             return slide(aSlide).Tags[aTag];
         }
 
-        /// <summary>Lets the message loop run, so that the add-in's timer ticks.</summary>
-        public static void pump(int aMilliseconds)
+        /// <summary>Lets the message loop run, so that the add-in's timer ticks, until aDone or 5 seconds.</summary>
+        public static void waitFor(Func<bool> aDone)
         {
-            DateTime lUntil = DateTime.Now.AddMilliseconds(aMilliseconds);
-            while (DateTime.Now < lUntil)
+            DateTime lUntil = DateTime.Now.AddSeconds(5);
+            while (!aDone() && DateTime.Now < lUntil)
             {
                 System.Windows.Forms.Application.DoEvents();
                 Thread.Sleep(10);

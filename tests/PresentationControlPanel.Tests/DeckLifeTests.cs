@@ -47,8 +47,8 @@ namespace PresentationControlPanel.Tests
                 // PowerPoint reports the close, then the user cancels it at the save prompt.
                 AddIn.Ribbon.PresentationClose(lDeck);
                 Assert.False(AddIn.Ribbon.getEnabledInspectSlides(null));
-                AddIn.pump(500);
-                Assert.True(AddIn.control("cmdInspectSlides").Enabled);
+                AddIn.waitFor(() => AddIn.control("cmdInspectSlides").Enabled);
+                Assert.True(AddIn.Ribbon.getEnabledInspectSlides(null));
             });
         }
     }
