@@ -71,7 +71,7 @@ namespace PowerPointHost
             Controls.Add(lStrip);
             Controls.Add(fStatus);
 
-            call(fRibbon, (string)lCustomUI.Attribute("onLoad"), this);
+            call((string)lCustomUI.Attribute("onLoad"), this);
             refreshView();
         }
 
@@ -162,15 +162,15 @@ namespace PowerPointHost
         private object callback(RibbonControl aControl, string aAttribute, params object[] aArgs)
         {
             string lName = (string)aControl.Markup.Attribute(aAttribute);
-            return (lName == null) ? null : call(fRibbon, lName, new object[] { aControl }.Concat(aArgs).ToArray());
+            return (lName == null) ? null : call(lName, new object[] { aControl }.Concat(aArgs).ToArray());
         }
 
         /// <summary>Calls a callback by name; one that throws is reported in the status line, as Office reports add-in errors.</summary>
-        private object call(object aTarget, string aName, params object[] aArgs)
+        private object call(string aName, params object[] aArgs)
         {
             try
             {
-                return aTarget.GetType().GetMethod(aName).Invoke(aTarget, aArgs);
+                return fRibbon.GetType().GetMethod(aName).Invoke(fRibbon, aArgs);
             }
             catch (Exception e)
             {
