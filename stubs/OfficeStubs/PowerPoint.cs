@@ -62,7 +62,12 @@ namespace Microsoft.Office.Interop.PowerPoint
             PresentationClose?.Invoke(aPresentation);
             Presentations.remove(aPresentation);
             if (ActivePresentation == aPresentation)
+            {
                 ActivePresentation = null;
+                // As in PowerPoint, another open deck's window, here the last opened, becomes the active one.
+                if (Presentations.Count > 0)
+                    Presentations[Presentations.Count].Windows[1].Activate();
+            }
         }
     }
 

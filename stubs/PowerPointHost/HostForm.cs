@@ -33,6 +33,7 @@ namespace PowerPointHost
         private readonly ListView fSlides = new ListView { Dock = DockStyle.Fill, View = View.Details, FullRowSelect = true, HideSelection = false };
         private readonly Label fStatus = new Label { Dock = DockStyle.Bottom, Height = 20 };
         private bool fRefreshing;
+        private PowerPoint.Presentation fShownDeck;
 
         public HostForm(PowerPoint.Application aApplication, IRibbonExtensibility aRibbon)
         {
@@ -44,14 +45,15 @@ namespace PowerPointHost
             fSlides.Columns.Add("Slide", 50);
             fSlides.Columns.Add("Title", 400);
             fSlides.Columns.Add("Hidden", 80);
-            fSlides.SelectedIndexChanged += (s, e) => command(selectSlides);
+            // A change of selection only reaches the add-in: rebuilding the list would drop the click's own selection.
+            fSlides.SelectedIndexChanged += (s, e) => command(selectSlides, false);
             fDecks.SelectedIndexChanged += (s, e) => command(() => fApplication.Presentations[fDecks.SelectedIndex + 1].Windows[1].Activate());
 
             FlowLayoutPanel lDeckBar = new FlowLayoutPanel { Dock = DockStyle.Top, AutoSize = true };
             lDeckBar.Controls.Add(new Label { Text = "Deck:", AutoSize = true, Margin = new Padding(3, 8, 3, 3) });
             lDeckBar.Controls.Add(fDecks);
-            lDeckBar.Controls.Add(commandButton("Save", () => fApplication.ActivePresentation.Save()));
-            lDeckBar.Controls.Add(commandButton("Close", () => fApplication.ActivePresentation.Close()));
+            lDeckBar.Controls.Add(commandButton("Save", () => fApplication.ActivePresentation?.Save()));
+            lDeckBar.Controls.Add(commandButton("Close", () => fApplication.ActivePresentation?.Close()));
 
             XElement lCustomUI = XDocument.Parse(fRibbon.GetCustomUI("Microsoft.PowerPoint.Presentation")).Root;
             FlowLayoutPanel lStrip = new FlowLayoutPanel { Dock = DockStyle.Top, AutoSize = true };
@@ -186,8 +188,8 @@ namespace PowerPointHost
             return lButton;
         }
 
-        /// <summary>Runs a command of the host's own, reporting what throws, then shows the result.</summary>
-        private void command(Action aCommand)
+        /// <summary>Runs a command of the host's own, reporting what throws, then shows the result unless told not to.</summary>
+        private void command(Action aCommand, bool aShowResult = true)
         {
             if (fRefreshing)
                 return;
@@ -199,7 +201,8 @@ namespace PowerPointHost
             {
                 fStatus.Text = "Error: " + e.Message;
             }
-            refreshView();
+            if (aShowResult)
+                refreshView();
         }
 
         private void selectSlides()
@@ -208,7 +211,7 @@ namespace PowerPointHost
                 fApplication.ActivePresentation.Slides.Range(fSlides.SelectedIndices.Cast<int>().Select(i => i + 1).ToArray()).Select();
         }
 
-        /// <summary>Lists the open decks and the active deck's slides, keeping the slide selection.</summary>
+        /// <summary>Lists the open decks and the active deck's slides, keeping the slide selection while the same deck stays active.</summary>
         private void refreshView()
         {
             bool lWasRefreshing = fRefreshing;
@@ -217,6 +220,9 @@ namespace PowerPointHost
             {
                 List<int> lSelected = fSlides.SelectedIndices.Cast<int>().ToList();
                 PowerPoint.Presentation lActive = fApplication.ActivePresentation;
+                if (lActive != fShownDeck)
+                    lSelected.Clear();
+                fShownDeck = lActive;
 
                 fDecks.Items.Clear();
                 foreach (PowerPoint.Presentation lDeck in fApplication.Presentations)
