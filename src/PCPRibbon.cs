@@ -422,9 +422,11 @@ namespace PresentationControlPanel
             foreach(PowerPoint.Slide lSlide in aSlideRange)
                 clearAllTagsOnSlide(lSlide);
 
-            // Only the visibility cache is reset here. The mixed string and the target and group
-            // range state are left as they are until the next selection change.
+            // The cached range state is reset with the tags, so no toggle shows pressed or half
+            // for a flag, target or group that was just removed.
             fRangeVisFlags = "";
+            fRangeMixedVisFlags = "";
+            ScanForSameTargetsEtc();
         }
 
         private bool allSlidesHaveFlag(PowerPoint.SlideRange aSlideRange, string aTag, string aFlag)
@@ -1108,6 +1110,7 @@ namespace PresentationControlPanel
             lDlg.licence = licence;
             lDlg.ribbon = this;
             lDlg.ShowDialog();
+            lDlg.Dispose();
         }
         #endregion About Dialog
 
@@ -1589,6 +1592,8 @@ namespace PresentationControlPanel
             }
             else
                 invalidateAllControls();
+
+            lDlg.Dispose();
         }
 
         public bool getEnabledTargetList(Office.IRibbonControl control)
@@ -1629,6 +1634,8 @@ namespace PresentationControlPanel
             }
             else
                 invalidateAllControls();
+
+            lDlg.Dispose();
         }
 
         public bool getEnabledGroupList(Office.IRibbonControl control)
@@ -1678,13 +1685,14 @@ namespace PresentationControlPanel
         {
             if (fCurrentPresentation != null)
             {
-                // Reading FullName can throw while a presentation is closing. A failure or an
-                // empty name disables Export, which needs a saved file to derive the output path.
+                // Reading FullName can throw while a presentation is closing. A failure, an empty
+                // name or an empty path (never saved) disables Export, which needs a saved file to
+                // derive the output path.
                 try {
                     if (fCurrentPresentation.FullName != null)
                     {
                         string test = fCurrentPresentation.FullName;
-                        return test != "";
+                        return test != "" && fCurrentPresentation.Path != "";
                     }
                     return false;
                 } catch (Exception) {

@@ -52,8 +52,9 @@ namespace PresentationControlPanel.Tests
         {
             AddIn.run(() =>
             {
-                AddIn.open(2, "PCPTARGETLIST=Sales|PreSales", "PCPGROUPLIST=Team|Team A");
+                AddIn.open(3, "PCPTARGETLIST=Sales|PreSales", "PCPGROUPLIST=Team|Team A");
                 AddIn.slide(1).Tags.Add(PCPConstants.SLIDE_TAG_TARGETS, "PreSales|");
+                AddIn.slide(3).Tags.Add(PCPConstants.SLIDE_TAG_TARGETS, "PreSales|Sales|");
                 AddIn.slide(2).Tags.Add(PCPConstants.SLIDE_TAG_GROUPS, "Team A|");
                 AddIn.select(1);
                 AddIn.Ribbon.cboTargetChange(null, "1", 1);
@@ -62,6 +63,7 @@ namespace PresentationControlPanel.Tests
                 Dialogs.answer(Dialogs.message("Yes"));
                 AddIn.Ribbon.cmdClearTargetClick(null);
                 Assert.Equal("PreSales|", AddIn.tag(1, PCPConstants.SLIDE_TAG_TARGETS));
+                Assert.Equal("PreSales|", AddIn.tag(3, PCPConstants.SLIDE_TAG_TARGETS));
 
                 Dialogs.answer(Dialogs.form<frmTargetting>(f =>
                 {
