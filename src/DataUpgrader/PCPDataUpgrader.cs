@@ -1,4 +1,4 @@
-using PCPConstants = PresentationControlPanel.Constants;
+using PresentationControlPanel.Constants;
 
 namespace PresentationControlPanel.DataUpgrader
 {
@@ -11,7 +11,7 @@ namespace PresentationControlPanel.DataUpgrader
         public void upgradePresentationData(Microsoft.Office.Interop.PowerPoint.Presentation aPresentation)
         {
             // JUST MARK THE PRESENTTION AS HAVING ALREADY BEEN UPDATED TO THE NEW DATA STRUCTURE
-            aPresentation.Tags.Add(PCPConstants.PCPConstants.PRESENTATION_TAG_PCPDATAVERSION, PCPConstants.PCPConstants.VERSION_PCPDATA.ToString());
+            aPresentation.Tags.Add(PCPConstants.PRESENTATION_TAG_PCPDATAVERSION, PCPConstants.VERSION_PCPDATA.ToString());
         }
     }
 }

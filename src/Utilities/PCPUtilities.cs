@@ -2,7 +2,6 @@ using System;
 using System.Collections;
 using System.IO;
 using System.Windows.Forms;
-using PCPConstants = PresentationControlPanel.Constants;
 
 namespace PresentationControlPanel.Utilities
 {
@@ -22,7 +21,7 @@ namespace PresentationControlPanel.Utilities
             {
                 // A missing tag reads back as an empty string, which is why the empty check covers
                 // it.
-                String tagContents = (String)aSlide.Tags[aTag];
+                String tagContents = aSlide.Tags[aTag];
 
                 // Each flag is stored followed by a "|", so a tag holding "A|B|" is matched by
                 // searching "|A|B|" for "|B|". Only the whole flag matches: "B" is not found in
@@ -43,7 +42,7 @@ namespace PresentationControlPanel.Utilities
             {
                 if (!isFlagInTag(aSlide, aTag, aFlag))
                 {
-                    String currentFlags = (String)aSlide.Tags[aTag];
+                    String currentFlags = aSlide.Tags[aTag];
                     // The trailing "|" is kept on every entry so that isFlagInTag and
                     // removeFlagFromTag can search for flag plus "|".
                     currentFlags += aFlag + "|";
@@ -65,7 +64,7 @@ namespace PresentationControlPanel.Utilities
             {
                 if (isFlagInTag(aSlide, aTag, aFlag))
                 {
-                    String newFlags = (String)aSlide.Tags[aTag];
+                    String newFlags = aSlide.Tags[aTag];
                     // Only the whole flag and its "|" are removed: removing "B" from "AB|B|C|"
                     // leaves "AB|C|".
                     newFlags = ("|" + newFlags).Replace("|" + aFlag + "|", "|").Substring(1);
@@ -90,7 +89,7 @@ namespace PresentationControlPanel.Utilities
         {
             if (aPresentation != null)
             {
-                String combinedValues = (String)aPresentation.Tags[aTag];
+                String combinedValues = aPresentation.Tags[aTag];
 
                 // Empty entries are dropped, so "a||b" loads as two items. Items are appended, and
                 // anything already in aList stays.
