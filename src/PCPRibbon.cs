@@ -381,14 +381,14 @@ namespace PresentationControlPanel
         // SLIDE TAG ROUTINES - END
 
         // OTHER TAG ROUTINES - START
-        private void removeOldItemsFromSlides(ArrayList oldTargets, string aSlideTag, bool showDialogs)
-        {   // removes the old targets from all slides, this is important...
-            if(oldTargets.Count > 0)
+        private void removeOldItemsFromSlides(ArrayList oldItems, string aSlideTag, bool showDialogs)
+        {   // removes the old items from all slides, this is important...
+            if(oldItems.Count > 0)
             {
                 if(showDialogs)
                     MessageBox.Show("Old items need to be removed from the slides, this may take a while!", "Information", MessageBoxButtons.OK, MessageBoxIcon.Information);
 
-                foreach(string aItem in oldTargets)
+                foreach(string aItem in oldItems)
                     clearAllLinksFor(aSlideTag, aItem);
 
                 if(showDialogs)
@@ -396,10 +396,10 @@ namespace PresentationControlPanel
             }
         }
 
-        private void removeOldItemsFromPresentation(ArrayList oldTargets, string aTag)
-        {   // removes the old targets from the presentation, this is important...
-            if(oldTargets.Count > 0)
-                foreach(string aItem in oldTargets)
+        private void removeOldItemsFromPresentation(ArrayList oldItems, string aTag)
+        {   // removes the old items from the presentation, this is important...
+            if(oldItems.Count > 0)
+                foreach(string aItem in oldItems)
                     removeFlagFromPresentationTag(aItem, aTag);
         }
 
@@ -1691,8 +1691,7 @@ namespace PresentationControlPanel
                 try {
                     if (fCurrentPresentation.FullName != null)
                     {
-                        string test = fCurrentPresentation.FullName;
-                        return test != "" && fCurrentPresentation.Path != "";
+                        return fCurrentPresentation.FullName != "" && fCurrentPresentation.Path != "";
                     }
                     return false;
                 } catch (Exception) {
